@@ -1,0 +1,7 @@
+namespace Reflection2
+{
+    internal partial class DelegateBinder
+    {
+        internal static ValueSetHandler Ej3eKy1kLJye0ciwYFu;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Bootstrap
+{
+    public static class ProgramStartup
+    {
+        public static void NoOperation()
+        {
+        }
+    }
+}
