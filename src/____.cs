@@ -158,8 +158,8 @@ namespace Reflection2
 
 
         /// <summary>
-        /// Each static field of the resolved type receives a delegate of that type, bound to the
-        /// method resolved from the field's token.
+        /// Each static field of the resolved type receives a delegate of its own type, bound to the
+        /// method whose row in the method table is the field's row.
         /// </summary>
         internal static void WireFieldDelegates(int typemdt)
         {
@@ -170,8 +170,8 @@ namespace Reflection2
             for (int index = 0; index < fields.Length; index++)
             {
                 System.Reflection.FieldInfo field = fields[index];
-                System.Reflection.MethodInfo method = (System.Reflection.MethodInfo)module.ResolveMethod(field.MetadataToken + 0x06000000);
-                field.SetValue(null, System.Delegate.CreateDelegate(delegateType, method));
+                System.Reflection.MethodInfo method = (System.Reflection.MethodInfo)module.ResolveMethod((field.MetadataToken & 0x00FFFFFF) + 0x06000000);
+                field.SetValue(null, System.Delegate.CreateDelegate(field.FieldType, method));
             }
 
 
